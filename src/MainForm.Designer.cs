@@ -1220,7 +1220,7 @@ namespace RE434Manager
 			this.relayConfigControl1.Label = "Wyjście 1";
 			this.relayConfigControl1.Location = new System.Drawing.Point(3, 3);
 			this.relayConfigControl1.Name = "relayConfigControl1";
-			this.relayConfigControl1.RelayTime = ((RE434Manager.Logic.RelayFunction)(6));
+			this.relayConfigControl1.RelayTime = ((ushort)(6));
 			this.relayConfigControl1.Size = new System.Drawing.Size(153, 62);
 			this.relayConfigControl1.TabIndex = 1;
 			this.relayConfigControl1.ValueChanged += new System.EventHandler(this.relayConfigControl_ValueChanged);
@@ -1235,7 +1235,7 @@ namespace RE434Manager
 			this.relayConfigControl2.Label = "Wyjście 2";
 			this.relayConfigControl2.Location = new System.Drawing.Point(162, 3);
 			this.relayConfigControl2.Name = "relayConfigControl2";
-			this.relayConfigControl2.RelayTime = ((RE434Manager.Logic.RelayFunction)(6));
+			this.relayConfigControl2.RelayTime = ((ushort)(6));
 			this.relayConfigControl2.Size = new System.Drawing.Size(154, 62);
 			this.relayConfigControl2.TabIndex = 2;
 			this.relayConfigControl2.ValueChanged += new System.EventHandler(this.relayConfigControl_ValueChanged);
@@ -1250,7 +1250,7 @@ namespace RE434Manager
 			this.relayConfigControl3.Label = "Wyjście 3";
 			this.relayConfigControl3.Location = new System.Drawing.Point(3, 71);
 			this.relayConfigControl3.Name = "relayConfigControl3";
-			this.relayConfigControl3.RelayTime = ((RE434Manager.Logic.RelayFunction)(6));
+			this.relayConfigControl3.RelayTime = ((ushort)(6));
 			this.relayConfigControl3.Size = new System.Drawing.Size(153, 62);
 			this.relayConfigControl3.TabIndex = 3;
 			this.relayConfigControl3.ValueChanged += new System.EventHandler(this.relayConfigControl_ValueChanged);
@@ -1265,7 +1265,7 @@ namespace RE434Manager
 			this.relayConfigControl4.Label = "Wyjście 4";
 			this.relayConfigControl4.Location = new System.Drawing.Point(162, 71);
 			this.relayConfigControl4.Name = "relayConfigControl4";
-			this.relayConfigControl4.RelayTime = ((RE434Manager.Logic.RelayFunction)(6));
+			this.relayConfigControl4.RelayTime = ((ushort)(6));
 			this.relayConfigControl4.Size = new System.Drawing.Size(154, 62);
 			this.relayConfigControl4.TabIndex = 4;
 			this.relayConfigControl4.ValueChanged += new System.EventHandler(this.relayConfigControl_ValueChanged);

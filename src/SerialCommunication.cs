@@ -202,7 +202,7 @@ namespace RE434Manager
         /// </summary>
         private bool IsKeeloqDevice()
         {
-            if (currentMode == ReceiverMode.SpacePlus)
+            if (currentMode == ReceiverMode.Keeloq)
             {
                 if ((rxBuffer.Count > 0 && rxBuffer[0] != initByte) || (rxBuffer.Count > 1 && rxBuffer[1] != initByte))
                 {
@@ -536,7 +536,7 @@ namespace RE434Manager
 
                 switch (mode)
                 {
-                    case ReceiverMode.SpacePlus:
+                    case ReceiverMode.Keeloq:
                         WriteToPort(0xCF, 0x08);
                         break;
 

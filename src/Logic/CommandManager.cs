@@ -596,7 +596,7 @@ namespace RE434Manager.Logic
 						}
 						int remoteCount = deviceStatus.Users.Count;
 						ushort num = 0;
-						using (List<RemoteDeviceUser>.Enumerator enumerator2 = deviceStatus.Users.GetEnumerator())
+						using (IEnumerator<RemoteDeviceUser> enumerator2 = deviceStatus.Users.GetEnumerator())
 						{
 							while (enumerator2.MoveNext())
 							{

@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+namespace RE434Manager
+{
+    public class AboutBox : Form
+    {
+    }
+}
