@@ -281,6 +281,7 @@ namespace RE434Manager
             _commandManager = new CommandManager(new SerialCommunication(serialPort1));
             _commandManager.ProgressReportEvent += new StringDelegate(commandManager_ProgressReportEvent);
             _commandManager.DeviceEvent += new CommandManager.DeviceEventReceivedDelegate(commandManager_DeviceEvent);
+            _commandManager.BusyChanged += new CommandManager.BoolDelegate(commandManager_BusyChanged);
         }
 
         private void commandManager_BusyChanged(bool value)
@@ -411,10 +412,8 @@ namespace RE434Manager
             setAsMasterMenuItem.Enabled = dataGridViewDevices.SelectedRows.Count == 1;
             replaceRemoteToolStripMenuItem.Enabled = dataGridViewDevices.SelectedRows.Count == 1;
 
-            // SelectedRowIndex is a grid row index, but it is compared here with a device index,
-            // while setAsMasterMenuItem_Click compares DeviceIndex. The label reads correctly only
-            // where the two coincide.
-            if (SelectedRowIndex == ProjectManager.CurrentProject.DeviceConfiguration.MasterDeviceIndex)
+            // The selected remote's DeviceIndex is compared, as setAsMasterMenuItem_Click does.
+            if (SelectedUser != null && SelectedUser.RemoteDevice.DeviceIndex == ProjectManager.CurrentProject.DeviceConfiguration.MasterDeviceIndex)
                 setAsMasterMenuItem.Text = Resources.ResetAsMaster;
             else
                 setAsMasterMenuItem.Text = Resources.SetAsMasterText;

@@ -130,9 +130,8 @@ namespace RE434Manager
 
         private void RemoteDeviceRelayConfig_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Enter acts like Save even while OK is disabled, because it calls the handler
-            // directly and not through the button.
-            if (e.KeyChar == (char)Keys.Enter)
+            // Enter saves only while OK is enabled, so it does no more than the button can.
+            if (e.KeyChar == (char)Keys.Enter && buttonOK.Enabled)
                 buttonOK_Click(sender, System.EventArgs.Empty);
         }
 

@@ -125,9 +125,10 @@ namespace RE434Manager.Logic
         }
 
         /// <summary>
-        /// RelayConf packs four 4-bit relay masks, one per remote button. For example, with
-        /// RelayConf 0x3A51, button 1 gives 1, button 2 gives 5, button 3 gives 0xA and button 4
-        /// gives 3. Any button outside 1 to 4 leaves config at 0.
+        /// RelayConf packs four 4-bit relay masks, one per remote button, button 3 in the high
+        /// nibble and button 4 below it, as RemoteDeviceRelayConfig sets them. For example, with
+        /// RelayConf 0x3A51, button 1 gives 1, button 2 gives 5, button 3 gives 3 and button 4
+        /// gives 0xA. Any button outside 1 to 4 leaves config at 0.
         /// </summary>
         private static string GetUserConfigForButton(RemoteDeviceUser user, int button)
         {
@@ -145,13 +146,13 @@ namespace RE434Manager.Logic
             }
             else if (button == 3)
             {
-                // low nibble of high byte
-                config = (user.RemoteDevice.RelayConf >> 8) & 0x000F; ;
+                // high nibble of high byte
+                config = (user.RemoteDevice.RelayConf >> 12) & 0x000F;
             }
             else if (button == 4)
             {
-                // high nibble of high byte
-                config = (user.RemoteDevice.RelayConf >> 12) & 0x000F;
+                // low nibble of high byte
+                config = (user.RemoteDevice.RelayConf >> 8) & 0x000F;
             }
 
             return Common.GetFunctionNamesForRelayConfig(config);
