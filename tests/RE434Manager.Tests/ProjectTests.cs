@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Serialization;
 using RE434Manager.Logic;
 using RE434Manager.Logic.ProjectManagement;
@@ -51,6 +52,24 @@ namespace RE434Manager.Tests
             Project project = ProjectManager.GetProjects().Single(p => p.WorkingPath == workingPath);
             ProjectManager.LoadProject(project);
             return project;
+        }
+
+        [Fact]
+        public void StartOpensTheMainWindowWithTheFirstProject()
+        {
+            NewProject();
+            ProjectManager.CurrentProject = null;
+            using (var form = new MainForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.True(form.Visible);
+                Assert.Equal(ProjectManager.GetProjects()[0].WorkingPath, ProjectManager.CurrentProject.WorkingPath);
+                Assert.NotNull(ProjectManager.CurrentProject.DeviceConfiguration);
+                // With no project the window closes without asking.
+                ProjectManager.CurrentProject = null;
+                form.Close();
+            }
         }
 
         [Fact]
