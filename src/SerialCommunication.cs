@@ -80,6 +80,12 @@ namespace RE434Manager
             // here.
             serialPort.DataReceived += new SerialDataReceivedEventHandler(OnDataReceived);
 
+            // Mono never raises DataReceived, so there a background thread polls the port.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                new Thread(PollPort) { IsBackground = true }.Start();
+            }
+
             InitializePort();
         }
 
@@ -193,6 +199,28 @@ namespace RE434Manager
                 }
 
                 rxBuffer.Clear();
+            }
+        }
+
+        /// <summary>
+        /// Stands in for DataReceived under Mono: every 5 ms, while the port is open, hands
+        /// arrived bytes to OnDataReceived. Errors from a port closed meanwhile are ignored.
+        /// </summary>
+        private void PollPort()
+        {
+            while (true)
+            {
+                try
+                {
+                    if (SerialPort.IsOpen && SerialPort.BytesToRead > 0)
+                    {
+                        OnDataReceived(SerialPort, null);
+                    }
+                }
+                catch
+                {
+                }
+                Thread.Sleep(5);
             }
         }
 

@@ -977,7 +977,7 @@ namespace RE434Manager.Logic
 					bool flag = ++num == group.AccessRanges.Count;
 					if (num % 3 == 0 || flag)
 					{
-						list.Insert(0, (byte)(flag ? (num - 1) : (num - 3)));
+						list.Insert(0, (byte)(num - 1));
 						list.Insert(0, (byte)groupIndex);
 						bool result = SendCommandWithRetries(CommandType.SetAccessRange, list.ToArray());
 						list.Clear();
