@@ -362,6 +362,7 @@ namespace RE434Manager.Logic
 						{
 							if (!list.Contains(deviceByIndex[0]))
 							{
+								deviceByIndex[0].DeviceIndex = (ushort)i;
 								list.Add(deviceByIndex[0]);
 								OnProgressReport(string.Format(Resources.MessageReceiveDeviceProgress, i, memoryStatus.DeviceCount));
 							}
@@ -529,7 +530,8 @@ namespace RE434Manager.Logic
 				}
 				if (memoryStatus != null && relayConfig != null)
 				{
-					deviceStatus.MasterDeviceIndex = GetMasterDeviceIndex();
+					ushort masterDeviceIndex = GetMasterDeviceIndex();
+					deviceStatus.MasterDeviceIndex = masterDeviceIndex;
 					deviceStatus.RelayConfig.ConfigBytes = relayConfig.ConfigBytes;
 					IEnumerable<byte> accessDataChecksum = GetAccessDataChecksum();
 					foreach (int differentAccessGrou in deviceStatus.GetDifferentAccessGrous(accessDataChecksum))
@@ -546,6 +548,8 @@ namespace RE434Manager.Logic
 							if (allDevices.Count == memoryStatus.DeviceCount)
 							{
 								deviceStatus.SubstituteUserList(allDevices);
+								// The master is looked up again among the remotes just read.
+								deviceStatus.MasterDeviceIndex = masterDeviceIndex;
 								OnProgressReport(Resources.MessageDeviceListChangedSuccess);
 								deviceStatus.MemoryStatus = memoryStatus;
 								deviceStatus.FirmwareVersion = num;
