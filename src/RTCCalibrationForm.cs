@@ -30,13 +30,6 @@ namespace RE434Manager
                     return -value;
                 return value + 32;
             }
-            set
-            {
-                if (value >= 32)
-                    numericUpDownCalibration.Value = value - 32;
-                else
-                    numericUpDownCalibration.Value = -value;
-            }
         }
 
         protected override void Dispose(bool disposing)

@@ -27,7 +27,7 @@ namespace RE434Manager.Tests
         protected readonly List<string> Progress = new List<string>();
         private readonly List<string> receiverOutput = new List<string>();
 
-        protected ReceiverTestBase()
+        protected ReceiverTestBase(bool connect = true)
         {
             Directory.CreateDirectory(dir);
             socat = Start("socat", $"pty,raw,echo=0,link={dir}/pc pty,raw,echo=0,link={dir}/rx");
@@ -36,10 +36,24 @@ namespace RE434Manager.Tests
             receiver.OutputDataReceived += (sender, e) => { lock (receiverOutput) receiverOutput.Add(e.Data); };
             receiver.BeginOutputReadLine();
             WaitFor(() => { lock (receiverOutput) return receiverOutput.Any(l => l != null && l.StartsWith("press a remote")); });
-            ProjectManager.CurrentProject = NewProject();
-            comm = new SerialCommunication(new SerialPort(dir + "/pc"));
-            Manager = new CommandManager(comm);
-            Manager.ProgressReportEvent += text => { lock (Progress) Progress.Add(text); };
+            if (connect)
+            {
+                ProjectManager.CurrentProject = NewProject();
+                comm = new SerialCommunication(new SerialPort(PortName));
+                Manager = new CommandManager(comm);
+                Manager.ProgressReportEvent += text => { lock (Progress) Progress.Add(text); };
+            }
+        }
+
+        /// <summary>
+        /// The program's end of the pty pair.
+        /// </summary>
+        protected string PortName
+        {
+            get
+            {
+                return dir + "/pc";
+            }
         }
 
         private static Process Start(string program, string arguments)

@@ -177,10 +177,16 @@ namespace RE434Manager.Tests
             Assert.True(Manager.SetTime());
             Assert.InRange((Manager.GetTime().Value - DateTime.Now).TotalSeconds, -3, 3);
 
-            Assert.True(Manager.SetCalibration(32 + 5));
-            Assert.Equal(5, Manager.GetCalibration());
-            Assert.True(Manager.SetCalibration(7));
-            Assert.Equal(-7, Manager.GetCalibration());
+            using (var form = new RTCCalibrationForm())
+            {
+                var correction = (System.Windows.Forms.NumericUpDown)typeof(RTCCalibrationForm).GetField("numericUpDownCalibration", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                foreach (int value in new[] { 5, -7 })
+                {
+                    correction.Value = value;
+                    Assert.True(Manager.SetCalibration(form.RTCCalibrationValue));
+                    Assert.Equal(value, Manager.GetCalibration());
+                }
+            }
         }
 
         [Fact]
