@@ -15,8 +15,8 @@ namespace RE434Manager.UI
     /// </summary>
     public class AccessGroupForm : Form
     {
-        // ActiveDays index 0 is Monday, 6 is Sunday.
-        private static readonly string[] DayNames = { "Poniedziałek", "Wtorek", "Środa", "Czwartek", "Piątek", "Sobota", "Niedziela" };
+        // ActiveDays is indexed like the receiver's weekday (CommandManager.SetTime): 0 is Sunday.
+        private static readonly string[] DayNames = { "Niedziela", "Poniedziałek", "Wtorek", "Środa", "Czwartek", "Piątek", "Sobota" };
 
         private List<AccessGroup> groups;
         // Set while the editors are filled from a group, so that filling writes nothing back.
