@@ -243,15 +243,15 @@ namespace RE434Manager
         /// <summary>
         /// This waits at least 1000 ticks and then for as long as the command manager is busy,
         /// before asking for missing events. This keeps the request from overlapping a transfer
-        /// that is still running. The method runs on the background worker, yet it pumps messages
-        /// with Application.DoEvents while it waits.
+        /// that is still running. The method runs on the background worker, where Common.DoEvents
+        /// leaves the window's messages alone.
         /// </summary>
         private List<RemoteDeviceEvent> RetrieveMissingEventsDelayed()
         {
             long refTime = Common.TickCount + 1000;
             while (Common.TickCount < refTime || _commandManager.Busy)
             {
-                Application.DoEvents();
+                Common.DoEvents();
             }
             return _commandManager.RetrieveMissingEvents(false);
         }

@@ -477,7 +477,7 @@ namespace RE434Manager
                 // the deadline by rxToTxDelay.
                 while (Common.TickCount < nextAllowedTx)
                 {
-                    Application.DoEvents();
+                    Common.DoEvents();
                     Thread.Sleep(5);
                 }
 

@@ -192,7 +192,7 @@ namespace RE434Manager.Logic
 			}
 			while (Common.TickCount < num && (receivedTransmission == null || receivedTransmission.Command != expectedCommand))
 			{
-				System.Windows.Forms.Application.DoEvents();
+				Common.DoEvents();
 				Thread.Sleep(1);
 			}
 		}

@@ -164,6 +164,19 @@ namespace RE434Manager.Logic
             return result.ToString();
         }
 
+        /// <summary>
+        /// Pumps the window messages, but only on the thread that owns the windows. The event
+        /// worker waits on the receiver too; under Mono its pump would take the X events that the
+        /// window thread is waiting for, and both would hang.
+        /// </summary>
+        public static void DoEvents()
+        {
+            if (System.Windows.Forms.Application.OpenForms.Count == 0 || !System.Windows.Forms.Application.OpenForms[0].InvokeRequired)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
+
         public static string DeviceConfigurationFileExtension = ".dcf";
         public static string OpenOfficeExcelPath
         {

@@ -26,7 +26,7 @@ namespace RE434Manager.Tests
         }
 
         [Fact]
-        public void LiveEventsAndTheVirtualRemoteLandInTheSavedEventList()
+        public void LiveEventsTheVirtualRemoteAndFetchedEventsLandInTheSavedEventList()
         {
             Project project = ProjectTests.NewProject();
             project.DeviceConfiguration.AddWithMerge(new RemoteDevice { SerialNumber = 4242 });
@@ -52,6 +52,12 @@ namespace RE434Manager.Tests
                     new object[] { log.Events[0].DeviceSerialNumber, log.Events[0].StartedRelays, log.Events[1].DeviceSerialNumber, log.Events[1].StartedRelays });
                 Assert.Equal(2u, ProjectManager.CurrentProject.DeviceConfiguration.MemoryStatus.HighestEventId - ProjectManager.CurrentProject.DeviceConfiguration.MemoryStatus.LowestEventId);
                 Assert.Contains("<DeviceSerialNumber>4242</DeviceSerialNumber>", File.ReadAllText(logFile));
+
+                // Events the list lacks are fetched in the background.
+                log.Clear();
+                Click(form, "buttonGetEvents_Click");
+                WaitFor(() => log.Events.Count == 2);
+                Assert.Equal(new uint[] { 4242, 0 }, log.Events.Select(e => e.DeviceSerialNumber));
                 ProjectManager.CurrentProject = null;
                 form.Close();
             }
