@@ -147,7 +147,10 @@ namespace RE434Manager
             // _actionActive is the inverse of the enabled state. The break button is enabled only
             // while the other controls are disabled, so it can be used during a long action.
             _actionActive = !enabled;
-            deviceStatusGroupBox.Enabled = enabled;
+            // The break button sits in this group too, so the group's buttons are switched one by
+            // one and the group itself stays enabled.
+            foreach (Control control in deviceStatusGroupBox.Controls)
+                control.Enabled = enabled;
             groupBoxRelayConfig.Enabled = enabled;
             virtualRemoteGroupBox.Enabled = enabled;
             groupBoxRelayConfig.Enabled = enabled;

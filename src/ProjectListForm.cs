@@ -43,7 +43,14 @@ namespace RE434Manager
 
         private void LoadProjects()
         {
-            dataGridViewProjects.DataSource = ProjectManager.GetProjects();
+            BindingList<Project> projects = ProjectManager.GetProjects();
+            // The open project is listed as itself, so a rename or delete here reaches it too.
+            for (int i = 0; i < projects.Count; i++)
+            {
+                if (ProjectManager.CurrentProject != null && projects[i].WorkingPath == ProjectManager.CurrentProject.WorkingPath)
+                    projects[i] = ProjectManager.CurrentProject;
+            }
+            dataGridViewProjects.DataSource = projects;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -126,6 +133,9 @@ namespace RE434Manager
             if (MessageBox.Show(Resources.MessageDeleteProject, "", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 ProjectManager.DeleteProject(project);
+                // A deleted project is no longer open, so nothing saves it back.
+                if (project == ProjectManager.CurrentProject)
+                    ProjectManager.CurrentProject = null;
                 LoadProjects();
             }
         }

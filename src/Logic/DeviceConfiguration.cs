@@ -187,9 +187,9 @@ namespace RE434Manager.Logic
         }
 
         /// <summary>
-        /// A new user is built for every device in deviceList. Name, Description and Distinguished
-        /// are copied from the first description with the same serial number. Devices with no match
-        /// stay Distinguished.
+        /// A new user is built for every device in deviceList. Name, Description, Distinguished and
+        /// the visible number are copied from the first description with the same serial number.
+        /// Devices with no match stay Distinguished.
         /// </summary>
         public List<RemoteDeviceUser> MergeUserLists(List<RemoteDevice> deviceList, List<RemoteDeviceUser> descriptionList)
         {
@@ -209,6 +209,7 @@ namespace RE434Manager.Logic
                         user.Description = description.Description;
                         user.Name = description.Name;
                         user.Distinguished = description.Distinguished;
+                        user.VisibleIndex = description.VisibleIndex;
                         break;
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using RE434Manager.Logic;
@@ -66,6 +67,15 @@ namespace RE434Manager.Tests
                 Assert.True(form.Visible);
                 Assert.Equal(ProjectManager.GetProjects()[0].WorkingPath, ProjectManager.CurrentProject.WorkingPath);
                 Assert.NotNull(ProjectManager.CurrentProject.DeviceConfiguration);
+
+                // While the receiver is busy only the break button can be used.
+                MethodInfo busyChanged = typeof(MainForm).GetMethod("commandManager_BusyChanged", BindingFlags.NonPublic | BindingFlags.Instance);
+                Button breakButton = (Button)typeof(MainForm).GetField("buttonBreakCurrentAction", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Button readButton = (Button)typeof(MainForm).GetField("buttonReadDeviceStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                busyChanged.Invoke(form, new object[] { true });
+                Assert.Equal(new[] { true, false }, new[] { breakButton.Enabled, readButton.Enabled });
+                busyChanged.Invoke(form, new object[] { false });
+                Assert.Equal(new[] { false, true }, new[] { breakButton.Enabled, readButton.Enabled });
                 // With no project the window closes without asking.
                 ProjectManager.CurrentProject = null;
                 form.Close();
@@ -129,6 +139,25 @@ namespace RE434Manager.Tests
 
             ProjectManager.Import(Path.Combine(temp, Path.GetFileName(project.WorkingPath), "Project.xml"));
             Assert.Equal(77u, Reload(project.WorkingPath).DeviceConfiguration.Users.Single().SerialNumber);
+        }
+
+        [Fact]
+        public void RenamingTheOpenProjectInTheListMovesItForTheMainWindowToo()
+        {
+            Project project = NewProject();
+            string id = Path.GetFileName(project.WorkingPath);
+            using (var form = new ProjectListForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                var grid = (DataGridView)typeof(ProjectListForm).GetField("dataGridViewProjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == project).Cells[0].Value = "Sklep";
+                form.Close();
+            }
+
+            Assert.Equal("Sklep " + id, Path.GetFileName(ProjectManager.CurrentProject.WorkingPath));
+            ProjectManager.SaveProject();
+            Assert.Equal(new[] { "Sklep" }, ProjectManager.GetProjects().Where(p => p.WorkingPath.EndsWith(id)).Select(p => p.Name));
         }
 
         [Fact]

@@ -36,11 +36,15 @@ namespace RE434Manager.Tests
             Manager.SetMasterDeviceIndex(1);
             Manager.SetAccessGroupData(2, ChangedGroup());
             DeviceConfiguration conf = ProjectManager.CurrentProject.DeviceConfiguration;
+            RemoteDeviceUser known = conf.AddWithMerge(Remote(1002));
+            known.Name = "Jan";
+            known.VisibleIndex = 7;
 
             Assert.True(Manager.ReadDeviceStatus(conf));
 
             Assert.Equal(new uint[] { 1001, 1002 }, conf.Users.Select(u => u.SerialNumber));
             Assert.Equal(Remote(1002, 0x1111).ToByteArray(), conf.Users[1].RemoteDevice.ToByteArray());
+            Assert.Equal(new object[] { "Jan", (ushort)7 }, new object[] { conf.Users[1].Name, conf.Users[1].VisibleIndex });
             Assert.Equal(1002u, conf.MasterDeviceNumber);
             Assert.Equal(relays.ConfigBytes, conf.RelayConfig.ConfigBytes);
             Assert.Equal(0xF5, conf.AdditionalDeviceConfig);
