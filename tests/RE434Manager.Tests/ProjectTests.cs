@@ -55,6 +55,33 @@ namespace RE434Manager.Tests
             return project;
         }
 
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        [Fact]
+        public void RelayPanelWritesNamesTimesAndDoubleClickIntoTheProject()
+        {
+            NewProject();
+            using (var form = new MainForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                var relay2 = Field<RelayConfigControl>(form, "relayConfigControl2");
+                Field<TextBox>(relay2, "textBoxName").Text = "Brama";
+                Field<CheckBox>(relay2, "checkBoxBistable").Checked = true;
+                Field<CheckBox>(relay2, "checkBoxDoubleClick").Checked = true;
+
+                DeviceConfiguration conf = ProjectManager.CurrentProject.DeviceConfiguration;
+                Assert.Equal("Brama", conf.RelayConfig.GetRelayName(Relay.Relay2));
+                Assert.Equal(new ushort[] { 6, 0, 6 }, new[] { Relay.Relay1, Relay.Relay2, Relay.Relay3 }.Select(conf.RelayConfig.GetRelayFunction));
+                Assert.Equal(0xFD, conf.AdditionalDeviceConfig);
+                ProjectManager.CurrentProject = null;
+                form.Close();
+            }
+        }
+
         [Fact]
         public void StartOpensTheMainWindowWithTheFirstProject()
         {
@@ -70,8 +97,8 @@ namespace RE434Manager.Tests
 
                 // While the receiver is busy only the break button can be used.
                 MethodInfo busyChanged = typeof(MainForm).GetMethod("commandManager_BusyChanged", BindingFlags.NonPublic | BindingFlags.Instance);
-                Button breakButton = (Button)typeof(MainForm).GetField("buttonBreakCurrentAction", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                Button readButton = (Button)typeof(MainForm).GetField("buttonReadDeviceStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Button breakButton = Field<Button>(form, "buttonBreakCurrentAction");
+                Button readButton = Field<Button>(form, "buttonReadDeviceStatus");
                 busyChanged.Invoke(form, new object[] { true });
                 Assert.Equal(new[] { true, false }, new[] { breakButton.Enabled, readButton.Enabled });
                 busyChanged.Invoke(form, new object[] { false });
@@ -150,7 +177,7 @@ namespace RE434Manager.Tests
             {
                 form.Show();
                 Application.DoEvents();
-                var grid = (DataGridView)typeof(ProjectListForm).GetField("dataGridViewProjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var grid = Field<DataGridView>(form, "dataGridViewProjects");
                 grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == project).Cells[0].Value = "Sklep";
                 form.Close();
             }
