@@ -86,12 +86,6 @@ namespace RE434Manager.Tests
             }
         }
 
-        protected void Pause(int milliseconds)
-        {
-            long end = Common.TickCount + milliseconds;
-            WaitFor(() => Common.TickCount > end);
-        }
-
         /// <summary>
         /// Presses a button of a remote at the stand-in, as its shell command does.
         /// </summary>
