@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using RE434Manager.Logic;
 using RE434Manager.Logic.ProjectManagement;
 using Xunit;
@@ -14,56 +16,125 @@ namespace RE434Manager.Tests
     /// </summary>
     public class MainFormReceiverTests : ReceiverTestBase
     {
-        private readonly string[] before = ProjectTests.ProjectFolders();
-
         public MainFormReceiverTests() : base(false)
         {
         }
 
-        private static void Click(MainForm form, string handler)
+        private MainWindow Open(Action<Project> prepare = null, string port = null)
         {
-            typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            ApplicationConfig.Instance.ComPort = port ?? PortName;
+            ApplicationConfig.Instance.PlaySoundOnEvent = false;
+            ApplicationConfig.Instance.RetrieveMissingEvents = false;
+            return new MainWindow(prepare);
+        }
+
+        private static CommandManager CommandsOf(MainWindow window)
+        {
+            return window.Field<CommandManager>("_commandManager");
         }
 
         [Fact]
         public void LiveEventsTheVirtualRemoteAndFetchedEventsLandInTheSavedEventList()
         {
-            Project project = ProjectTests.NewProject();
-            project.DeviceConfiguration.AddWithMerge(new RemoteDevice { SerialNumber = 4242 });
-            ProjectManager.SaveProject();
-            ProjectManager.CurrentProject = null;
-            ApplicationConfig.Instance.ComPort = PortName;
-            ApplicationConfig.Instance.PlaySoundOnEvent = false;
-            ApplicationConfig.Instance.RetrieveMissingEvents = false;
-            using (var form = new MainForm())
+            using (var window = Open(p => p.DeviceConfiguration.AddWithMerge(new RemoteDevice { SerialNumber = 4242 })))
             {
-                form.Show();
-                Application.DoEvents();
                 DeviceEventLog log = ProjectManager.CurrentProject.EventLog;
                 string logFile = Path.Combine(ProjectManager.CurrentProject.WorkingPath, "EventLog.xml");
-                Click(form, "buttonSetAllDevices_Click");
+                window.Click("buttonSetAllDevices_Click");
 
                 Press(4242, 2);
                 WaitFor(() => log.Events.Count == 1);
-                Click(form, "buttonRemote1_Click");
+                window.Click("buttonRemote1_Click");
                 WaitFor(() => log.Events.Count == 2);
 
                 Assert.Equal(new object[] { 4242u, (ushort)2, 0u, (ushort)1 },
                     new object[] { log.Events[0].DeviceSerialNumber, log.Events[0].StartedRelays, log.Events[1].DeviceSerialNumber, log.Events[1].StartedRelays });
-                Assert.Equal(2u, ProjectManager.CurrentProject.DeviceConfiguration.MemoryStatus.HighestEventId - ProjectManager.CurrentProject.DeviceConfiguration.MemoryStatus.LowestEventId);
+                Assert.Equal(2u, window.Configuration.MemoryStatus.HighestEventId - window.Configuration.MemoryStatus.LowestEventId);
                 Assert.Contains("<DeviceSerialNumber>4242</DeviceSerialNumber>", File.ReadAllText(logFile));
 
                 // Events the list lacks are fetched in the background.
                 log.Clear();
-                Click(form, "buttonGetEvents_Click");
+                window.Click("buttonGetEvents_Click");
                 WaitFor(() => log.Events.Count == 2);
                 Assert.Equal(new uint[] { 4242, 0 }, log.Events.Select(e => e.DeviceSerialNumber));
-                ProjectManager.CurrentProject = null;
-                form.Close();
             }
-            foreach (string dir in ProjectTests.ProjectFolders().Except(before))
+        }
+
+        [Fact]
+        public void PreferencesReachConfigXmlAndReopenThePortUnderTheNewName()
+        {
+            ApplicationConfig.Instance.AutoSaveProjectOnClose = true;
+            using (var window = Open(port: PortName + "-none"))
             {
-                Directory.Delete(dir, true);
+                window.Answer<PreferencesForm>(f =>
+                {
+                    f.SelectedComPort = PortName;
+                    f.OpenReportAfterSave = false;
+                    f.AutoSaveProjectOnClose = false;
+                    f.RetrieveMissingEvents = true;
+                    MainWindow.Field<Button>(f, "buttonOK").PerformClick();
+                });
+                window.Click("preferencesToolStripMenuItem_Click");
+
+                XElement config = XElement.Load(Path.Combine(ProjectManager.StoragePath, "Config.xml"));
+                Assert.Equal(new[] { PortName, "false", "false", "false", "true" },
+                    new[] { "ComPort", "OpenReportAfterPrint", "PlaySoundOnEvent", "AutoSaveProjectOnClose", "RetrieveMissingEvents" }.Select(n => config.Element(n).Value));
+                var port = window.Field<SerialPort>("serialPort1");
+                Assert.True(port.IsOpen);
+                Assert.Equal(PortName, port.PortName);
+                Assert.Equal(104, CommandsOf(window).GetFirmwareVersion());
+            }
+        }
+
+        [Fact]
+        public void ReplacingARemoteLearnsTheNewOneInPlaceOfTheOld()
+        {
+            using (var window = Open(p => p.DeviceConfiguration.AddWithMerge(Remote(1001)).Name = "Jan"))
+            {
+                window.Click("buttonSetAllDevices_Click");
+                window.Select(1001);
+                var presses = new Thread(() =>
+                {
+                    Thread.Sleep(700);
+                    Press(2002, 1);
+                    Press(2002, 1);
+                });
+                presses.Start();
+
+                window.Click("replaceRemoteToolStripMenuItem_Click");
+                presses.Join();
+
+                RemoteDeviceUser user = window.Configuration.Users.Single();
+                Assert.Equal(new object[] { 2002u, "Jan", (ushort)0x4821 }, new object[] { user.SerialNumber, user.Name, user.RemoteDevice.RelayConf });
+                Assert.Equal(1, CommandsOf(window).GetMemoryStatus(false).DeviceCount);
+                Assert.Equal(2002u, CommandsOf(window).GetDeviceByIndex(0).Single().SerialNumber);
+            }
+        }
+
+        [Fact]
+        public void BreakStopsABulkWriteAndLeavesTheNextOneWhole()
+        {
+            uint[] serials = Enumerable.Range(1, 6).Select(i => (uint)i).ToArray();
+            using (var window = Open(p => Array.ForEach(serials, s => p.DeviceConfiguration.AddWithMerge(Remote(s)))))
+            {
+                CommandManager manager = CommandsOf(window);
+                bool breakNow = true;
+                manager.ProgressReportEvent += text =>
+                {
+                    // The user breaks once, while the first remote is being written.
+                    if (breakNow && text.StartsWith(Properties.Resources.MessageSendingCommand))
+                    {
+                        breakNow = false;
+                        window.Field<Button>("buttonBreakCurrentAction").PerformClick();
+                    }
+                };
+                window.Select(serials);
+                window.Click("writeDevicesToolStripMenuItem_Click");
+                Assert.Equal(1, window.Configuration.Users.Count(u => !u.Modified));
+
+                window.Click("writeDevicesToolStripMenuItem_Click");
+                Assert.All(window.Configuration.Users, u => Assert.False(u.Modified));
+                Assert.Equal(serials.Length, manager.GetMemoryStatus(false).DeviceCount);
             }
         }
     }

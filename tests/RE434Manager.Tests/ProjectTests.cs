@@ -55,57 +55,40 @@ namespace RE434Manager.Tests
             return project;
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         [Fact]
         public void RelayPanelWritesNamesTimesAndDoubleClickIntoTheProject()
         {
-            NewProject();
-            using (var form = new MainForm())
+            using (var window = new MainWindow())
             {
-                form.Show();
-                Application.DoEvents();
-                var relay2 = Field<RelayConfigControl>(form, "relayConfigControl2");
-                Field<TextBox>(relay2, "textBoxName").Text = "Brama";
-                Field<CheckBox>(relay2, "checkBoxBistable").Checked = true;
-                Field<CheckBox>(relay2, "checkBoxDoubleClick").Checked = true;
+                var relay2 = window.Field<RelayConfigControl>("relayConfigControl2");
+                MainWindow.Field<TextBox>(relay2, "textBoxName").Text = "Brama";
+                MainWindow.Field<CheckBox>(relay2, "checkBoxBistable").Checked = true;
+                MainWindow.Field<CheckBox>(relay2, "checkBoxDoubleClick").Checked = true;
 
-                DeviceConfiguration conf = ProjectManager.CurrentProject.DeviceConfiguration;
+                DeviceConfiguration conf = window.Configuration;
                 Assert.Equal("Brama", conf.RelayConfig.GetRelayName(Relay.Relay2));
                 Assert.Equal(new ushort[] { 6, 0, 6 }, new[] { Relay.Relay1, Relay.Relay2, Relay.Relay3 }.Select(conf.RelayConfig.GetRelayFunction));
                 Assert.Equal(0xFD, conf.AdditionalDeviceConfig);
-                ProjectManager.CurrentProject = null;
-                form.Close();
             }
         }
 
         [Fact]
         public void StartOpensTheMainWindowWithTheFirstProject()
         {
-            NewProject();
-            ProjectManager.CurrentProject = null;
-            using (var form = new MainForm())
+            using (var window = new MainWindow())
             {
-                form.Show();
-                Application.DoEvents();
-                Assert.True(form.Visible);
+                Assert.True(window.Form.Visible);
                 Assert.Equal(ProjectManager.GetProjects()[0].WorkingPath, ProjectManager.CurrentProject.WorkingPath);
-                Assert.NotNull(ProjectManager.CurrentProject.DeviceConfiguration);
+                Assert.NotNull(window.Configuration);
 
                 // While the receiver is busy only the break button can be used.
                 MethodInfo busyChanged = typeof(MainForm).GetMethod("commandManager_BusyChanged", BindingFlags.NonPublic | BindingFlags.Instance);
-                Button breakButton = Field<Button>(form, "buttonBreakCurrentAction");
-                Button readButton = Field<Button>(form, "buttonReadDeviceStatus");
-                busyChanged.Invoke(form, new object[] { true });
+                Button breakButton = window.Field<Button>("buttonBreakCurrentAction");
+                Button readButton = window.Field<Button>("buttonReadDeviceStatus");
+                busyChanged.Invoke(window.Form, new object[] { true });
                 Assert.Equal(new[] { true, false }, new[] { breakButton.Enabled, readButton.Enabled });
-                busyChanged.Invoke(form, new object[] { false });
+                busyChanged.Invoke(window.Form, new object[] { false });
                 Assert.Equal(new[] { false, true }, new[] { breakButton.Enabled, readButton.Enabled });
-                // With no project the window closes without asking.
-                ProjectManager.CurrentProject = null;
-                form.Close();
             }
         }
 
@@ -177,7 +160,7 @@ namespace RE434Manager.Tests
             {
                 form.Show();
                 Application.DoEvents();
-                var grid = Field<DataGridView>(form, "dataGridViewProjects");
+                var grid = MainWindow.Field<DataGridView>(form, "dataGridViewProjects");
                 grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == project).Cells[0].Value = "Sklep";
                 form.Close();
             }
