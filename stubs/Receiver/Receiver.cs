@@ -256,6 +256,9 @@ namespace ReceiverStandIn
                     return "remote memory erased";
                 case Command.RunRelay:
                     Reply(type, 12);
+                    // The event follows once the relays have run, well apart from the reply, so
+                    // that a program reading the line late does not get both in one read.
+                    Thread.Sleep(200);
                     return string.Format("relays {0}, {1}", Relays(a[0]), LogEvent(0, a[0]));
                 case Command.GetDevicesChecksum:
                     ushort checksum = Fletcher16(remotes.SelectMany(r => r.Take(4).Concat(r.Skip(8))));
