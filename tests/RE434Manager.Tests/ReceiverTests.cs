@@ -137,7 +137,7 @@ namespace RE434Manager.Tests
 
             Assert.Equal(new uint[] { 501 }, learned.Select(d => d.SerialNumber));
             Assert.Contains(string.Format(Resources.MessageLearntRemotePresent, 501), Progress);
-            Assert.Equal(ReceiverMode.Daimonion, ((SerialCommunication)typeof(CommandManager).GetField("comm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Manager)).CurrentReceiverMode);
+            Assert.Equal(ReceiverMode.Daimonion, MainWindow.Field<SerialCommunication>(Manager, "comm").CurrentReceiverMode);
             Assert.Equal(104, Manager.GetFirmwareVersion());
         }
 
@@ -183,7 +183,7 @@ namespace RE434Manager.Tests
 
             using (var form = new RTCCalibrationForm())
             {
-                var correction = (System.Windows.Forms.NumericUpDown)typeof(RTCCalibrationForm).GetField("numericUpDownCalibration", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var correction = MainWindow.Field<System.Windows.Forms.NumericUpDown>(form, "numericUpDownCalibration");
                 foreach (int value in new[] { 5, -7 })
                 {
                     correction.Value = value;
