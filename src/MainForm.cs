@@ -262,7 +262,8 @@ namespace RE434Manager
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             Logger.Log.Debug("Exception", e.ExceptionObject as Exception);
-            AppendToLog(e.ExceptionObject.ToString());
+            // Raised on the thread that failed, so the text goes to the log box on the UI thread.
+            BeginInvoke(_reportDelegate, e.ExceptionObject.ToString());
         }
 
         private void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
@@ -1124,6 +1125,7 @@ namespace RE434Manager
                     ProjectManager.CurrentProject.DeviceConfiguration.Users.Add(user);
                 }
 
+                ProjectManager.CurrentProject.DeviceConfiguration.Users.AutoSortOnChanges = true;
                 ProjectManager.CurrentProject.DeviceConfiguration.Users.Sort();
             }
         }
@@ -1145,12 +1147,20 @@ namespace RE434Manager
                 {
                     // The old remote is removed from the receiver before the same user entry is
                     // re-added with the new serial and encrypted part. This keeps its index, name
-                    // and relay settings. The return values are not checked, so a failure on
-                    // either call still leaves the list showing the new serial.
-                    _commandManager.RemoveDevice(SelectedUser.RemoteDevice);
+                    // and relay settings. A failed removal leaves the user as it was, and a failed
+                    // write leaves it modified, to be written again.
+                    if (!_commandManager.RemoveDevice(SelectedUser.RemoteDevice))
+                    {
+                        AppendToLog(string.Format(Resources.MessageRemoveRemoteDeviceFailed, SelectedUser.RemoteDevice.SerialNumber));
+                        return;
+                    }
                     SelectedUser.RemoteDevice.EncryptedPart = device.EncryptedPart;
                     SelectedUser.RemoteDevice.SerialNumber = device.SerialNumber;
-                    _commandManager.AddDevice(SelectedUser.RemoteDevice);
+                    if (!_commandManager.AddDevice(SelectedUser.RemoteDevice))
+                    {
+                        AppendToLog(string.Format(Resources.MessageWritingRemoteDeviceFailed, SelectedUser.SerialNumber));
+                        SelectedUser.Modified = true;
+                    }
                     dataGridViewDevices.Refresh();
                 }
             }
@@ -1180,7 +1190,7 @@ namespace RE434Manager
                     // Both calls go through Invoke because this method is also reached from
                     // commandManager_DeviceEvent, off the UI thread. The worker must be started
                     // from the UI thread so that RunWorkerCompleted returns there.
-                    Invoke(new CommandManager.BoolDelegate(SetButtonsEnabled), true);
+                    Invoke(new CommandManager.BoolDelegate(SetButtonsEnabled), false);
                     Invoke(new VoidDelegate(bwMainForm.RunWorkerAsync));
                 }
             }

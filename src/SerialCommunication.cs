@@ -559,21 +559,30 @@ namespace RE434Manager
                 // Receive is suspended and stale input dropped so that rxBuffer holds only the
                 // reply to the mode request.
                 suspendReceive = true;
-                SerialPort.DiscardInBuffer();
-                rxBuffer.Clear();
-
-                switch (mode)
+                try
                 {
-                    case ReceiverMode.Keeloq:
-                        WriteToPort(0xCF, 0x08);
-                        break;
+                    SerialPort.DiscardInBuffer();
+                    rxBuffer.Clear();
 
-                    case ReceiverMode.Daimonion:
-                        WriteToPort(0xCF, 0x00);
-                        break;
+                    switch (mode)
+                    {
+                        case ReceiverMode.Keeloq:
+                            WriteToPort(0xCF, 0x08);
+                            break;
 
-                    default:
-                        break;
+                        case ReceiverMode.Daimonion:
+                            WriteToPort(0xCF, 0x00);
+                            break;
+
+                        default:
+                            break;
+                    }
+                }
+                catch
+                {
+                    // A failed write must not leave the receive suspended for good.
+                    suspendReceive = false;
+                    throw;
                 }
 
                 // Gives the receive event, which runs on another thread, time to collect the

@@ -131,19 +131,20 @@ namespace RE434Manager.Logic
 
 		/// <summary>
 		/// Event transmissions arrive unsolicited, so they are handed to DeviceEvent and
-		/// receivedTransmission is cleared, which keeps an event from being taken as the reply to a
-		/// pending command. A transmission equal to the last one in the history is not raised
-		/// again.
+		/// receivedTransmission gets back the reply it held, which keeps an event from being taken
+		/// as the reply to a pending command. A transmission equal to the last one in the history
+		/// is not raised again.
 		/// </summary>
 		private void comm_TransmissionReceived(Transmission transmission)
 		{
+			Transmission reply = receivedTransmission;
 			receivedTransmission = transmission;
 			if (previousTransmissions.Count == 0 || !receivedTransmission.Equals(previousTransmissions[previousTransmissions.Count - 1]))
 			{
 				if (CheckTransmission(transmission))
 				{
 					previousTransmissions.Add(receivedTransmission);
-					receivedTransmission = null;
+					receivedTransmission = reply;
 				}
 			}
 			// Every transmission is appended to the history, so one that passed CheckTransmission
@@ -512,8 +513,8 @@ namespace RE434Manager.Logic
 		/// Reads settings in a fixed order: firmware, memory status, relays, extra config byte,
 		/// master index, changed access groups, and then the device list, but only when its
 		/// checksum or count differs from the stored one. A failed firmware read aborts everything.
-		/// A failed device-list read returns false after the access groups have already been
-		/// replaced.
+		/// A failed access-group, checksum or device-list read returns false, the groups read
+		/// before it already replaced.
 		/// </summary>
 		public bool ReadDeviceStatus(DeviceConfiguration deviceStatus)
 		{
@@ -536,7 +537,13 @@ namespace RE434Manager.Logic
 					IEnumerable<byte> accessDataChecksum = GetAccessDataChecksum();
 					foreach (int differentAccessGrou in deviceStatus.GetDifferentAccessGrous(accessDataChecksum))
 					{
-						deviceStatus.AccessGroups[differentAccessGrou] = GetAccessGroupData(differentAccessGrou);
+						AccessGroup accessGroup = GetAccessGroupData(differentAccessGrou);
+						if (accessGroup == null)
+						{
+							OnProgressReport(Resources.MessageGetMemoryStatusFailed);
+							return false;
+						}
+						deviceStatus.AccessGroups[differentAccessGrou] = accessGroup;
 					}
 					ushort? devicesChecksum = GetDevicesChecksum();
 					if (devicesChecksum.HasValue)
@@ -559,8 +566,14 @@ namespace RE434Manager.Logic
 							return false;
 						}
 					}
+					else
+					{
+						OnProgressReport(Resources.MessageGetDeviceListFailed);
+						return false;
+					}
 					OnProgressReport(Resources.MessageDeviceListUpToDate);
 					deviceStatus.MemoryStatus = memoryStatus;
+					deviceStatus.FirmwareVersion = num;
 					return true;
 				}
 			}
@@ -627,6 +640,11 @@ namespace RE434Manager.Logic
 						OnProgressReport(Resources.MessageWritingToDeviceFinished);
 						return true;
 					}
+				}
+				else
+				{
+					OnProgressReport(Resources.MessageGetDeviceListFailed);
+					return false;
 				}
 				OnProgressReport(Resources.MessageDeviceListUpToDate);
 				return true;
@@ -799,17 +817,17 @@ namespace RE434Manager.Logic
 		public bool SetTime()
 		{
 			// The clock is sent as seconds, minutes, hours, weekday (0 = Sunday), day, month and
-			// two-digit year. Each field reads DateTime.Now separately, so a second rollover
-			// between reads can produce a mixed time.
+			// two-digit year, all fields from one reading of DateTime.Now.
+			DateTime now = DateTime.Now;
 			byte[] bytes = new byte[7]
 			{
-				(byte)DateTime.Now.Second,
-				(byte)DateTime.Now.Minute,
-				(byte)DateTime.Now.Hour,
-				(byte)DateTime.Now.DayOfWeek,
-				(byte)DateTime.Now.Day,
-				(byte)DateTime.Now.Month,
-				(byte)(DateTime.Now.Year % 100)
+				(byte)now.Second,
+				(byte)now.Minute,
+				(byte)now.Hour,
+				(byte)now.DayOfWeek,
+				(byte)now.Day,
+				(byte)now.Month,
+				(byte)(now.Year % 100)
 			};
 			if (comm == null)
 			{
@@ -935,6 +953,10 @@ namespace RE434Manager.Logic
 			{
 				byte b = receivedTransmission.ReceivedBytes[4];
 				num = receivedTransmission.ReceivedBytes[5];
+			}
+			else
+			{
+				return null;
 			}
 			if (SendCommandWithRetries(CommandType.GetAccessGroupData, (byte)groupIndex))
 			{

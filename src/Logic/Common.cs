@@ -184,11 +184,13 @@ namespace RE434Manager.Logic
             {
                 // Returns null when the registry key or its default value is absent, and callers
                 // must handle that.
-                RegistryKey installationFromRegister = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\OpenOffice.org\UNO\InstallPath");
-                if (installationFromRegister == null) return null;
-                string installPath = (string)installationFromRegister.GetValue("");
-                if (installPath == null) return null;
-                return Path.Combine(installPath, "SWRITER.EXE");
+                using (RegistryKey installationFromRegister = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\OpenOffice.org\UNO\InstallPath"))
+                {
+                    if (installationFromRegister == null) return null;
+                    string installPath = (string)installationFromRegister.GetValue("");
+                    if (installPath == null) return null;
+                    return Path.Combine(installPath, "SWRITER.EXE");
+                }
             }
         }
 

@@ -123,9 +123,10 @@ namespace RE434Manager.Logic
             }
         }
         /// <summary>
-        /// A new serial number is appended with DeviceIndex set to the current count. An existing
-        /// one keeps its old DeviceIndex but its device object is replaced. Both cases mark the
-        /// user Modified and refresh DeviceCount.
+        /// A new serial number is appended with DeviceIndex one past the highest held, which is the
+        /// count while no remote has been removed from the list. An existing one keeps its old
+        /// DeviceIndex but its device object is replaced. Both cases mark the user Modified and
+        /// refresh DeviceCount.
         /// </summary>
         public RemoteDeviceUser AddWithMerge(RemoteDevice device)
         {
@@ -136,7 +137,7 @@ namespace RE434Manager.Logic
             {
                 result = new RemoteDeviceUser();
                 result.RemoteDevice = device;
-                result.RemoteDevice.DeviceIndex = (ushort)Users.Count;
+                result.RemoteDevice.DeviceIndex = (ushort)(Users.Count == 0 ? 0 : Users.Max(u => u.RemoteDevice.DeviceIndex) + 1);
                 this.Users.Add(result);
             }
             else

@@ -161,9 +161,8 @@ namespace RE434Manager.Logic
         {
             get
             {
-                // No length is checked here. The frame must hold at least 25 bytes, otherwise the
-                // 32-bit read at offset 21 goes past its end.
-                if (this.Command == CommandType.Event || this.Command == CommandType.GetEventById)
+                // The frame must hold at least 25 bytes for the 32-bit read at offset 21.
+                if ((this.Command == CommandType.Event || this.Command == CommandType.GetEventById) && this.ReceivedBytes.Length >= 25)
                 {
                     return new RemoteDeviceEvent(
                         Common.ToUInt32(this.ReceivedBytes, 12),

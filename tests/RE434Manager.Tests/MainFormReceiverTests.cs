@@ -55,6 +55,7 @@ namespace RE434Manager.Tests
                 // Events the list lacks are fetched in the background.
                 log.Clear();
                 window.Click("buttonGetEvents_Click");
+                Assert.Equal(new[] { false, true }, new[] { "buttonReadDeviceStatus", "buttonBreakCurrentAction" }.Select(b => window.Field<Button>(b).Enabled));
                 WaitFor(() => log.Events.Count == 2);
                 Assert.Equal(new uint[] { 4242, 0 }, log.Events.Select(e => e.DeviceSerialNumber));
             }
@@ -89,25 +90,40 @@ namespace RE434Manager.Tests
         [Fact]
         public void ReplacingARemoteLearnsTheNewOneInPlaceOfTheOld()
         {
-            using (var window = Open(p => p.DeviceConfiguration.AddWithMerge(Remote(1001)).Name = "Jan"))
+            using (var window = Open(p =>
+            {
+                p.DeviceConfiguration.AddWithMerge(Remote(1001)).Name = "Jan";
+                p.DeviceConfiguration.AddWithMerge(Remote(3003));
+            }))
             {
                 window.Click("buttonSetAllDevices_Click");
-                window.Select(1001);
-                var presses = new Thread(() =>
+                CommandsOf(window).RemoveDevice(Remote(3003));
+                Action<uint, uint> replace = (serial, replacement) =>
                 {
-                    Thread.Sleep(700);
-                    Press(2002, 1);
-                    Press(2002, 1);
-                });
-                presses.Start();
+                    window.Select(serial);
+                    var presses = new Thread(() =>
+                    {
+                        Thread.Sleep(700);
+                        Press(replacement, 1);
+                        Press(replacement, 1);
+                    });
+                    presses.Start();
+                    window.Click("replaceRemoteToolStripMenuItem_Click");
+                    presses.Join();
+                };
+                replace(1001, 2002);
 
-                window.Click("replaceRemoteToolStripMenuItem_Click");
-                presses.Join();
-
-                RemoteDeviceUser user = window.Configuration.Users.Single();
+                RemoteDeviceUser user = window.Configuration.Users.First();
                 Assert.Equal(new object[] { 2002u, "Jan", (ushort)0x4821 }, new object[] { user.SerialNumber, user.Name, user.RemoteDevice.RelayConf });
                 Assert.Equal(1, CommandsOf(window).GetMemoryStatus(false).DeviceCount);
                 Assert.Equal(2002u, CommandsOf(window).GetDeviceByIndex(0).Single().SerialNumber);
+
+                // A remote that the receiver cannot remove stays as it was.
+                window.AnswerMessage(DialogResult.No);
+                replace(3003, 4004);
+                Assert.Equal(new uint[] { 2002, 3003 }, window.Configuration.Users.Select(u => u.SerialNumber));
+                Assert.Contains(string.Format(Properties.Resources.MessageRemoveRemoteDeviceFailed, 3003), window.Log);
+                Assert.Equal(1, CommandsOf(window).GetMemoryStatus(false).DeviceCount);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using RE434Manager.Logic;
 using RE434Manager.Logic.AccessControl;
@@ -98,6 +99,10 @@ namespace RE434Manager.Tests
                 window.Answer<RemoteDeviceRelayConfig>(f =>
                 {
                     MainWindow.Field<TextBox>(f, "textBoxUser").Text = "Jan";
+                    // Enter with a number that another remote holds does not save.
+                    MainWindow.Field<TextBox>(f, "textBoxVisibleIndex").Text = "2";
+                    f.GetType().GetMethod("RemoteDeviceRelayConfig_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyPressEventArgs((char)Keys.Enter) });
+                    Assert.Equal(DialogResult.None, f.DialogResult);
                     MainWindow.Field<TextBox>(f, "textBoxVisibleIndex").Text = "7";
                     MainWindow.Field<ButtonRelayConfig>(f, "buttonRelayConfig3").ButtonConfigByte = 0x0C;
                     MainWindow.Field<Button>(f, "buttonOK").PerformClick();

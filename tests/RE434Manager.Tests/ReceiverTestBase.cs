@@ -8,7 +8,9 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using RE434Manager.Logic;
+using RE434Manager.Logic.Communication;
 using RE434Manager.Logic.ProjectManagement;
+using RE434Manager.Properties;
 
 namespace RE434Manager.Tests
 {
@@ -26,9 +28,15 @@ namespace RE434Manager.Tests
         protected readonly CommandManager Manager;
         protected readonly List<string> Progress = new List<string>();
         private readonly List<string> receiverOutput = new List<string>();
+        private readonly System.Windows.Forms.Timer retry = new System.Windows.Forms.Timer { Interval = 100 };
 
         protected ReceiverTestBase(bool connect = true)
         {
+            retry.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    box.DialogResult = DialogResult.No;
+            };
             Directory.CreateDirectory(dir);
             socat = Start("socat", $"pty,raw,echo=0,link={dir}/pc pty,raw,echo=0,link={dir}/rx");
             WaitFor(() => File.Exists(dir + "/pc") && File.Exists(dir + "/rx"));
@@ -98,6 +106,24 @@ namespace RE434Manager.Tests
             Thread.Sleep(500);
         }
 
+        /// <summary>
+        /// The stand-in stops answering when the program sends this command, and answers again
+        /// when it sends another one; the program's "retry?" box is answered No meanwhile.
+        /// </summary>
+        protected void Mute(CommandType command)
+        {
+            string sending = Resources.MessageSendingCommand + " ";
+            bool stopped = false;
+            Manager.ProgressReportEvent += text =>
+            {
+                if (!text.StartsWith(sending) || (text == sending + CommandNames.GetCommandName(command)) == stopped)
+                    return;
+                stopped = !stopped;
+                Process.Start("kill", (stopped ? "-STOP " : "-CONT ") + receiver.Id).WaitForExit();
+                retry.Enabled = stopped;
+            };
+        }
+
         protected static RemoteDevice Remote(uint serial, ushort relayConf = 0x4821)
         {
             return new RemoteDevice { SerialNumber = serial, EncryptedPart = serial * 7, RelayConf = relayConf, AccessGroups = 3, ValidTo = new DateTime(2030, 1, 1) };
@@ -105,6 +131,7 @@ namespace RE434Manager.Tests
 
         public void Dispose()
         {
+            retry.Dispose();
             comm?.Dispose();
             foreach (Process process in new[] { receiver, socat }.Where(p => p != null && !p.HasExited))
             {

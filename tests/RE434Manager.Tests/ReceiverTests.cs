@@ -6,6 +6,7 @@ using RE434Manager.Logic;
 using RE434Manager.Logic.AccessControl;
 using RE434Manager.Logic.Communication;
 using RE434Manager.Logic.ProjectManagement;
+using RE434Manager.Logic.Security;
 using RE434Manager.Properties;
 using Xunit;
 
@@ -56,6 +57,17 @@ namespace RE434Manager.Tests
             Assert.True(Manager.ReadDeviceStatus(conf));
             Assert.Contains(Resources.MessageDeviceListUpToDate, Progress);
             Assert.DoesNotContain(Progress, p => p.Contains(CommandNames.GetCommandName(CommandType.GetDevice)));
+
+            // A list checksum or a group that the receiver does not give fails the read and
+            // leaves the project's list and group as they were.
+            Manager.AddDevice(Remote(1003));
+            Mute(CommandType.GetDevicesChecksum);
+            Assert.False(Manager.ReadDeviceStatus(conf));
+            Assert.Equal(2, conf.Users.Count);
+            Assert.True(Manager.SetAccessGroupData(2, NewProject().DeviceConfiguration.AccessGroups[2]));
+            Mute(CommandType.GetAccessGroupAndRangeCount);
+            Assert.False(Manager.ReadDeviceStatus(conf));
+            Assert.True(ChangedGroup().IsEqual(conf.AccessGroups[2]));
         }
 
         [Fact]
@@ -83,6 +95,12 @@ namespace RE434Manager.Tests
             Assert.True(Manager.ReadDeviceStatus(read));
             Assert.Equal(conf.DevicesChecksum, read.DevicesChecksum);
             Assert.Equal(20u, read.MasterDeviceNumber);
+
+            // A list checksum that the receiver does not give fails the write.
+            conf.AddWithMerge(Remote(40));
+            Mute(CommandType.GetDevicesChecksum);
+            Assert.False(Manager.WritesDeviceStatus(conf));
+            Assert.True(conf.FindUser(40).Modified);
         }
 
         [Fact]
@@ -137,6 +155,13 @@ namespace RE434Manager.Tests
 
             Assert.Equal(new uint[] { 501 }, learned.Select(d => d.SerialNumber));
             Assert.Contains(string.Format(Resources.MessageLearntRemotePresent, 501), Progress);
+            // A learned remote takes an index that no remote in the project holds, also after one
+            // has left the list.
+            DeviceConfiguration conf = ProjectManager.CurrentProject.DeviceConfiguration;
+            conf.AddWithMerge(Remote(1));
+            conf.AddWithMerge(Remote(2));
+            conf.RemoveRemote(conf.FindUser(1));
+            Assert.Equal(2, conf.AddWithMerge(learned[0]).RemoteDevice.DeviceIndex);
             Assert.Equal(ReceiverMode.Daimonion, MainWindow.Field<SerialCommunication>(Manager, "comm").CurrentReceiverMode);
             Assert.Equal(104, Manager.GetFirmwareVersion());
         }
@@ -211,6 +236,13 @@ namespace RE434Manager.Tests
             Assert.Equal(104, Manager.GetFirmwareVersion());
             conf.CipherCode = old;
             Assert.Null(Manager.GetMemoryStatus(false));
+
+            // A tail shorter than a block is left as it is.
+            byte[] frame = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
+            Cipher.Encrypt(frame);
+            Assert.Equal(new byte[] { 9, 10, 11, 12 }, frame.Skip(8));
+            Cipher.Decrypt(frame);
+            Assert.Equal(Enumerable.Range(1, 12).Select(i => (byte)i), frame);
         }
     }
 }

@@ -21,9 +21,10 @@ namespace RE434Manager.Logic.Security
             uint[] value = new uint[2];
             int r = 0;
 
-            // The loop goes to i == Length so that the last full 8-byte block is still flushed.
+            // The loop goes to i == length so that the last full 8-byte block is still flushed.
             // Data is changed in place, and any tail shorter than 8 bytes is left as it is.
-            for (int i = 0; i <= source.Length; i += 4)
+            int length = source.Length - source.Length % 8;
+            for (int i = 0; i <= length; i += 4)
             {
                 if (i % 8 == 0)
                 {
@@ -36,7 +37,7 @@ namespace RE434Manager.Logic.Security
                         r += 8;
                     }
 
-                    if (i < source.Length)
+                    if (i < length)
                     {
                         value[0] = Common.ToUInt32(source, i);
                     }
@@ -84,7 +85,9 @@ namespace RE434Manager.Logic.Security
             uint[] value = new uint[2];
             int r = 0;
 
-            for (int i = 0; i <= source.Length; i += 4)
+            // As in Encrypt, a tail shorter than 8 bytes is left as it is.
+            int length = source.Length - source.Length % 8;
+            for (int i = 0; i <= length; i += 4)
             {
                 if (i % 8 == 0)
                 {
@@ -97,7 +100,7 @@ namespace RE434Manager.Logic.Security
                         r += 8;
                     }
 
-                    if (i < source.Length)
+                    if (i < length)
                     {
                         value[0] = Common.ToUInt32(source, i);
                     }
