@@ -216,26 +216,31 @@ namespace RE434Manager.Logic.ProjectManagement
                 if (dbProject.Name != project.Name)
                 {
                     string name = project.Name ?? string.Empty;
+                    string oldName = dbProject.Name ?? string.Empty;
                     // Removes characters that are not allowed in file or path names, so the name
-                    // can be used in a folder name. For example, "A/B" becomes "AB".
+                    // can be used in a folder name. For example, "A/B" becomes "AB". The old name
+                    // is looked for in the folder name in the same form.
                     string invalid = new String(Path.GetInvalidFileNameChars()) + new String(Path.GetInvalidPathChars());
 
                     for (int i = 0; i < invalid.Length; i++)
                     {
                         name = name.Replace(invalid[i].ToString(), "");
+                        oldName = oldName.Replace(invalid[i].ToString(), "");
                     }
 
-                    if (!String.IsNullOrEmpty(dbProject.Name) && Path.GetFileName(project.WorkingPath).Contains(dbProject.Name))
+                    if (!String.IsNullOrEmpty(oldName) && Path.GetFileName(project.WorkingPath).Contains(oldName))
                     {
                         string oldPath = project.WorkingPath;
                         string lastDir = Path.GetFileName(project.WorkingPath);
 
-                        string newDirName = lastDir.Replace(dbProject.Name, name);
+                        string newDirName = lastDir.Replace(oldName, name);
                         // Replace works on the whole path, so any earlier part of the path that
                         // equals lastDir is changed too.
                         project.WorkingPath = project.WorkingPath.Replace(lastDir, newDirName);
 
-                        Directory.Move(oldPath, project.WorkingPath);
+                        // Names that differ only in such characters keep the folder.
+                        if (oldPath != project.WorkingPath)
+                            Directory.Move(oldPath, project.WorkingPath);
                     }
                     else
                     {
