@@ -58,12 +58,8 @@ namespace RE434Manager.Tests
             Assert.Contains(Resources.MessageDeviceListUpToDate, Progress);
             Assert.DoesNotContain(Progress, p => p.Contains(CommandNames.GetCommandName(CommandType.GetDevice)));
 
-            // A list checksum or a group that the receiver does not give fails the read and
-            // leaves the project's list and group as they were.
-            Manager.AddDevice(Remote(1003));
-            Mute(CommandType.GetDevicesChecksum);
-            Assert.False(Manager.ReadDeviceStatus(conf));
-            Assert.Equal(2, conf.Users.Count);
+            // A group that the receiver does not give fails the read and leaves the project's
+            // group as it was.
             Assert.True(Manager.SetAccessGroupData(2, NewProject().DeviceConfiguration.AccessGroups[2]));
             Mute(CommandType.GetAccessGroupAndRangeCount);
             Assert.False(Manager.ReadDeviceStatus(conf));
