@@ -114,7 +114,7 @@ namespace RE434Manager.Tests
             answers.Enqueue((IsMessageBox, f => f.DialogResult = result));
         }
 
-        private static bool IsMessageBox(Form form)
+        internal static bool IsMessageBox(Form form)
         {
             return form.GetType().Name == "MessageBoxForm";
         }

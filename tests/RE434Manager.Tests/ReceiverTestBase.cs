@@ -34,7 +34,7 @@ namespace RE434Manager.Tests
         {
             retry.Tick += (sender, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(MainWindow.IsMessageBox).ToList())
                     box.DialogResult = DialogResult.No;
             };
             Directory.CreateDirectory(dir);
