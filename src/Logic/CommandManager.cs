@@ -36,7 +36,7 @@ namespace RE434Manager.Logic
 
 		public static ushort EventCacheSize = 256;
 
-		public static uint LearnDeviceTimeout = 5000u;
+		public static uint LearnDeviceTimeout = 5000;
 
 		private int learnRandomRemoteCount;
 
@@ -186,12 +186,12 @@ namespace RE434Manager.Logic
 		/// </summary>
 		private void WaitTimeout(CommandType expectedCommand)
 		{
-			long num = Common.TickCount + receiveTimeout;
+			long deadline = Common.TickCount + receiveTimeout;
 			if (expectedCommand == CommandType.GetDevicesChecksum)
 			{
-				num += receiveTimeoutChecksum;
+				deadline += receiveTimeoutChecksum;
 			}
-			while (Common.TickCount < num && (receivedTransmission == null || receivedTransmission.Command != expectedCommand))
+			while (Common.TickCount < deadline && (receivedTransmission == null || receivedTransmission.Command != expectedCommand))
 			{
 				Common.DoEvents();
 				Thread.Sleep(1);
@@ -205,7 +205,7 @@ namespace RE434Manager.Logic
 
 		private bool SendCommandWithRetriesNoDialog(CommandType command, params byte[] bytes)
 		{
-			return SendCommandWithRetriesNoDialog(command, 5, bytes);
+			return SendCommandWithRetriesNoDialog(command, AllowedTries, bytes);
 		}
 
 		/// <summary>
@@ -214,7 +214,7 @@ namespace RE434Manager.Logic
 		/// the new value is stored in the current project. The project must therefore be saved
 		/// afterwards, or the next session starts from a stale key.
 		/// </summary>
-		private bool SendCommandWithRetriesNoDialog(CommandType command, int tries = 5, params byte[] bytes)
+		private bool SendCommandWithRetriesNoDialog(CommandType command, int tries = AllowedTries, params byte[] bytes)
 		{
 			OnProgressReport(Resources.MessageSendingCommand + " " + CommandNames.GetCommandName(command));
 			if (!comm.InitializePort())
@@ -266,29 +266,29 @@ namespace RE434Manager.Logic
 
 		private bool SendCommandWithRetries(CommandType command, params byte[] bytes)
 		{
-			return SendCommandWithRetries(command, 5, bytes);
+			return SendCommandWithRetries(command, AllowedTries, bytes);
 		}
 
 		/// <summary>
 		/// After the automatic tries fail, the user is asked whether to repeat the whole round.
 		/// Busy stays true until the user gives up or a round succeeds.
 		/// </summary>
-		private bool SendCommandWithRetries(CommandType command, int retries = 5, params byte[] bytes)
+		private bool SendCommandWithRetries(CommandType command, int retries = AllowedTries, params byte[] bytes)
 		{
 			Busy = true;
-			bool flag = false;
-			bool flag2 = false;
+			bool success = false;
+			bool retry = false;
 			do
 			{
-				flag = SendCommandWithRetriesNoDialog(command, retries, bytes);
-				if (!flag)
+				success = SendCommandWithRetriesNoDialog(command, retries, bytes);
+				if (!success)
 				{
-					flag2 = System.Windows.Forms.MessageBox.Show(string.Format("Komenda {0} nie udana. Czy sprobować ponownie?", CommandNames.GetCommandName(command)), "Wysyłanie komendy nie udane", System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes;
+					retry = System.Windows.Forms.MessageBox.Show(string.Format("Komenda {0} nie udana. Czy sprobować ponownie?", CommandNames.GetCommandName(command)), "Wysyłanie komendy nie udane", System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes;
 				}
 			}
-			while (!flag && flag2);
+			while (!success && retry);
 			Busy = false;
-			return flag;
+			return success;
 		}
 
 		public MemoryStatus GetMemoryStatus(bool enableDialog = true)
@@ -341,8 +341,8 @@ namespace RE434Manager.Logic
 		/// </summary>
 		public List<RemoteDevice> GetAllDevices()
 		{
-			long tickCount = Common.TickCount;
-			int num = 0;
+			long startTime = Common.TickCount;
+			int duplicateCount = 0;
 			List<RemoteDevice> list = new List<RemoteDevice>();
 			if (comm != null)
 			{
@@ -358,18 +358,18 @@ namespace RE434Manager.Logic
 							breakCurrentOperation = false;
 							return list;
 						}
-						List<RemoteDevice> deviceByIndex = GetDeviceByIndex(i);
-						if (deviceByIndex.Count == 1)
+						List<RemoteDevice> devices = GetDeviceByIndex(i);
+						if (devices.Count == 1)
 						{
-							if (!list.Contains(deviceByIndex[0]))
+							if (!list.Contains(devices[0]))
 							{
-								deviceByIndex[0].DeviceIndex = (ushort)i;
-								list.Add(deviceByIndex[0]);
+								devices[0].DeviceIndex = (ushort)i;
+								list.Add(devices[0]);
 								OnProgressReport(string.Format(Resources.MessageReceiveDeviceProgress, i, memoryStatus.DeviceCount));
 							}
 							else
 							{
-								num++;
+								duplicateCount++;
 							}
 						}
 						else
@@ -384,8 +384,8 @@ namespace RE434Manager.Logic
 					System.Diagnostics.Debugger.Break();
 				}
 			}
-			long num2 = Common.TickCount - tickCount;
-			OnProgressReport(string.Format(Resources.MessageGotDevices, list.Count, num2 / 1000));
+			long elapsedTime = Common.TickCount - startTime;
+			OnProgressReport(string.Format(Resources.MessageGotDevices, list.Count, elapsedTime / 1000));
 			return list;
 		}
 
@@ -413,14 +413,14 @@ namespace RE434Manager.Logic
 		{
 			if (comm != null)
 			{
-				byte b = 0;
+				byte relayMask = 0;
 				foreach (Relay relay in relays)
 				{
 					// Relay values are combined with OR into a single bitmask byte, so this relies
 					// on each Relay value being a distinct bit.
-					b = (byte)(b | (uint)relay);
+					relayMask = (byte)(relayMask | (uint)relay);
 				}
-				SendCommandWithRetries(CommandType.RunRelay, b);
+				SendCommandWithRetries(CommandType.RunRelay, relayMask);
 			}
 		}
 
@@ -518,8 +518,8 @@ namespace RE434Manager.Logic
 		/// </summary>
 		public bool ReadDeviceStatus(DeviceConfiguration deviceStatus)
 		{
-			int num = GetFirmwareVersion();
-			if (num != -1)
+			int firmwareVersion = GetFirmwareVersion();
+			if (firmwareVersion != -1)
 			{
 				OnProgressReport(Resources.MessageReadingDeviceSettings);
 				MemoryStatus memoryStatus = GetMemoryStatus();
@@ -535,15 +535,15 @@ namespace RE434Manager.Logic
 					deviceStatus.MasterDeviceIndex = masterDeviceIndex;
 					deviceStatus.RelayConfig.ConfigBytes = relayConfig.ConfigBytes;
 					IEnumerable<byte> accessDataChecksum = GetAccessDataChecksum();
-					foreach (int differentAccessGrou in deviceStatus.GetDifferentAccessGrous(accessDataChecksum))
+					foreach (int groupIndex in deviceStatus.GetDifferentAccessGrous(accessDataChecksum))
 					{
-						AccessGroup accessGroup = GetAccessGroupData(differentAccessGrou);
+						AccessGroup accessGroup = GetAccessGroupData(groupIndex);
 						if (accessGroup == null)
 						{
 							OnProgressReport(Resources.MessageGetMemoryStatusFailed);
 							return false;
 						}
-						deviceStatus.AccessGroups[differentAccessGrou] = accessGroup;
+						deviceStatus.AccessGroups[groupIndex] = accessGroup;
 					}
 					ushort? devicesChecksum = GetDevicesChecksum();
 					if (devicesChecksum.HasValue)
@@ -559,7 +559,7 @@ namespace RE434Manager.Logic
 								deviceStatus.MasterDeviceIndex = masterDeviceIndex;
 								OnProgressReport(Resources.MessageDeviceListChangedSuccess);
 								deviceStatus.MemoryStatus = memoryStatus;
-								deviceStatus.FirmwareVersion = num;
+								deviceStatus.FirmwareVersion = firmwareVersion;
 								return true;
 							}
 							OnProgressReport(Resources.MessageGetDeviceListFailed);
@@ -573,7 +573,7 @@ namespace RE434Manager.Logic
 					}
 					OnProgressReport(Resources.MessageDeviceListUpToDate);
 					deviceStatus.MemoryStatus = memoryStatus;
-					deviceStatus.FirmwareVersion = num;
+					deviceStatus.FirmwareVersion = firmwareVersion;
 					return true;
 				}
 			}
@@ -597,9 +597,9 @@ namespace RE434Manager.Logic
 			if (memoryStatus != null)
 			{
 				IEnumerable<byte> accessDataChecksum = GetAccessDataChecksum();
-				foreach (int differentAccessGrou in deviceStatus.GetDifferentAccessGrous(accessDataChecksum))
+				foreach (int groupIndex in deviceStatus.GetDifferentAccessGrous(accessDataChecksum))
 				{
-					SetAccessGroupData(differentAccessGrou, deviceStatus.AccessGroups[differentAccessGrou]);
+					SetAccessGroupData(groupIndex, deviceStatus.AccessGroups[groupIndex]);
 				}
 				ushort? devicesChecksum = GetDevicesChecksum();
 				if (devicesChecksum.HasValue)
@@ -612,27 +612,23 @@ namespace RE434Manager.Logic
 							return false;
 						}
 						int remoteCount = deviceStatus.Users.Count;
-						ushort num = 0;
-						using (IEnumerator<RemoteDeviceUser> enumerator2 = deviceStatus.Users.GetEnumerator())
+						ushort deviceIndex = 0;
+						foreach (RemoteDeviceUser user in deviceStatus.Users)
 						{
-							while (enumerator2.MoveNext())
+							if (breakCurrentOperation)
 							{
-								RemoteDeviceUser current2 = enumerator2.Current;
-								if (breakCurrentOperation)
-								{
-									breakCurrentOperation = false;
-									return false;
-								}
-								if (!AddDevice(current2.RemoteDevice))
-								{
-									return false;
-								}
-								current2.RemoteDevice.Modified = false;
-								current2.RemoteDevice.DeviceIndex = num;
-								remoteCount--;
-								num = (ushort)(num + 1);
-								OnProgressReport($"Pozostało {remoteCount} pilotów");
+								breakCurrentOperation = false;
+								return false;
 							}
+							if (!AddDevice(user.RemoteDevice))
+							{
+								return false;
+							}
+							user.RemoteDevice.Modified = false;
+							user.RemoteDevice.DeviceIndex = deviceIndex;
+							remoteCount--;
+							deviceIndex++;
+							OnProgressReport($"Pozostało {remoteCount} pilotów");
 						}
 						// The master index is written after all remotes, because it refers to
 						// positions that exist only once the list has been rewritten.
@@ -670,8 +666,7 @@ namespace RE434Manager.Logic
 			}
 			if (SendCommandWithRetries(CommandType.GetMasterIndex))
 			{
-				ushort masterDeviceIndex = receivedTransmission.MasterDeviceIndex;
-				return masterDeviceIndex;
+				return receivedTransmission.MasterDeviceIndex;
 			}
 			return ErrorIndex;
 		}
@@ -695,24 +690,24 @@ namespace RE434Manager.Logic
 		{
 			List<RemoteDevice> list = new List<RemoteDevice>();
 			RemoteDevice device = null;
-			long tickLRCFirstSeen = 0L;
+			long tickLRCFirstSeen = 0;
 			if (comm != null)
 			{
 				// The 60 s learning deadline restarts after each remote learned, so the session
 				// ends 60 s after the last success or when CancelLearnDevice is called.
-				long num = Common.TickCount + LearnDevicesTimeout;
+				long deadline = Common.TickCount + LearnDevicesTimeout;
 				receivedRemoteDevice = null;
-				int num2 = 15;
+				int switchTries = 15;
 				// Up to 15 attempts are made to switch mode. The mode is switched back to the
 				// default in the same way, even when learning never started.
-				while (num2-- > 0 && comm.CurrentReceiverMode != ReceiverMode.Keeloq)
+				while (switchTries-- > 0 && comm.CurrentReceiverMode != ReceiverMode.Keeloq)
 				{
 					comm.SwitchMode(ReceiverMode.Keeloq);
 				}
 				LearnDeviceMode = true;
 				if (comm.CurrentReceiverMode == ReceiverMode.Keeloq)
 				{
-					while (Common.TickCount < num && LearnDeviceMode && list.Count < maxDeviceCount)
+					while (Common.TickCount < deadline && LearnDeviceMode && list.Count < maxDeviceCount)
 					{
 						if (receivedRemoteDevice != null)
 						{
@@ -720,7 +715,7 @@ namespace RE434Manager.Logic
 							// serial number and different encrypted parts within
 							// LearnDeviceTimeout (5000 ms) of the first. A repeated identical
 							// frame just restarts the pairing.
-							if (device != null && device.SerialNumber == receivedRemoteDevice.SerialNumber && !(device.EncryptedPart == receivedRemoteDevice.EncryptedPart) && Common.TickCount - LearnDeviceTimeout <= tickLRCFirstSeen)
+							if (device != null && device.SerialNumber == receivedRemoteDevice.SerialNumber && device.EncryptedPart != receivedRemoteDevice.EncryptedPart && Common.TickCount - LearnDeviceTimeout <= tickLRCFirstSeen)
 							{
 								if (!list.Contains(receivedRemoteDevice))
 								{
@@ -735,7 +730,7 @@ namespace RE434Manager.Logic
 										for (int i = 0; i < learnRandomRemoteCount; i++)
 										{
 											RemoteDevice remoteDevice = new RemoteDevice();
-											remoteDevice.SerialNumber = (uint)((long)receivedRemoteDevice.SerialNumber + random.Next(100000));
+											remoteDevice.SerialNumber = (uint)(receivedRemoteDevice.SerialNumber + random.Next(100000));
 											remoteDevice.EncryptedPart = receivedRemoteDevice.EncryptedPart;
 											remoteDevice.RelayConf = receivedRemoteDevice.RelayConf;
 											list.Add(remoteDevice);
@@ -747,7 +742,7 @@ namespace RE434Manager.Logic
 									{
 										OnProgressReport(string.Format(Resources.MessageLearntRemote, receivedRemoteDevice.SerialNumber));
 										list.Add(receivedRemoteDevice);
-										num = Common.TickCount + LearnDevicesTimeout;
+										deadline = Common.TickCount + LearnDevicesTimeout;
 										device = null;
 									}
 								}
@@ -768,8 +763,8 @@ namespace RE434Manager.Logic
 						Thread.Sleep(5);
 					}
 				}
-				num2 = 15;
-				while (num2-- > 0 && comm.CurrentReceiverMode != ReceiverMode.Daimonion)
+				switchTries = 15;
+				while (switchTries-- > 0 && comm.CurrentReceiverMode != ReceiverMode.Daimonion)
 				{
 					comm.SwitchMode(ReceiverMode.Daimonion);
 				}
@@ -887,8 +882,7 @@ namespace RE434Manager.Logic
 			// encryption-code reply. Each command gets a single try.
 			SendCommandWithRetriesNoDialog(CommandType.UnlockPairDevices, 1, pinCode);
 			List<byte> list = new List<byte>();
-			uint[] array = cipherCode;
-			foreach (uint value in array)
+			foreach (uint value in cipherCode)
 			{
 				list.AddRange(Common.GetBytes(value));
 			}
@@ -897,9 +891,8 @@ namespace RE434Manager.Logic
 
 		private RemoteDeviceEvent GetEvent(uint eventMemorySlot, bool enableDialog = true)
 		{
-			bool flag = false;
-			flag = ((!enableDialog) ? SendCommandWithRetriesNoDialog(CommandType.GetEventById, Common.GetBytes(eventMemorySlot)) : SendCommandWithRetries(CommandType.GetEventById, Common.GetBytes(eventMemorySlot)));
-			if (flag)
+			bool sent = !enableDialog ? SendCommandWithRetriesNoDialog(CommandType.GetEventById, Common.GetBytes(eventMemorySlot)) : SendCommandWithRetries(CommandType.GetEventById, Common.GetBytes(eventMemorySlot));
+			if (sent)
 			{
 				return receivedTransmission.DeviceEvent;
 			}
@@ -922,10 +915,10 @@ namespace RE434Manager.Logic
 					Busy = false;
 					return null;
 				}
-				RemoteDeviceEvent @event = GetEvent(missingEvent, enableDialog);
-				if (@event != null)
+				RemoteDeviceEvent deviceEvent = GetEvent(missingEvent, enableDialog);
+				if (deviceEvent != null)
 				{
-					list.Add(@event);
+					list.Add(deviceEvent);
 				}
 			}
 			Busy = false;
@@ -947,12 +940,10 @@ namespace RE434Manager.Logic
 			{
 				return null;
 			}
-			int num = 0;
-			new List<byte>();
+			int rangeCount = 0;
 			if (SendCommandWithRetries(CommandType.GetAccessGroupAndRangeCount))
 			{
-				byte b = receivedTransmission.ReceivedBytes[4];
-				num = receivedTransmission.ReceivedBytes[5];
+				rangeCount = receivedTransmission.ReceivedBytes[5];
 			}
 			else
 			{
@@ -965,7 +956,7 @@ namespace RE434Manager.Logic
 				// Ranges are read four per request, with 5 bytes each starting at offset 4. A
 				// count of 6, for example, needs requests at 0 and 4 and yields 8 ranges, so
 				// trailing unused slots are added as well.
-				for (int i = 0; i < num; i += 4)
+				for (int i = 0; i < rangeCount; i += 4)
 				{
 					if (SendCommandWithRetries(CommandType.GetAccessRange, (byte)groupIndex, (byte)i))
 					{
@@ -992,7 +983,7 @@ namespace RE434Manager.Logic
 			list.Insert(0, (byte)groupIndex);
 			if (SendCommandWithRetries(CommandType.SetAccessGroupData, list.ToArray()))
 			{
-				int num = 0;
+				int rangeNumber = 0;
 				list.Clear();
 				// Ranges are written three per frame, each frame prefixed with the group and the
 				// index of the frame's last range. For 7 ranges the frames carry indexes 2, 5 and
@@ -1000,10 +991,10 @@ namespace RE434Manager.Logic
 				foreach (AccessRange accessRange in group.AccessRanges)
 				{
 					list.AddRange(accessRange.ToBytes());
-					bool flag = ++num == group.AccessRanges.Count;
-					if (num % 3 == 0 || flag)
+					bool isLastRange = ++rangeNumber == group.AccessRanges.Count;
+					if (rangeNumber % 3 == 0 || isLastRange)
 					{
-						list.Insert(0, (byte)(num - 1));
+						list.Insert(0, (byte)(rangeNumber - 1));
 						list.Insert(0, (byte)groupIndex);
 						bool result = SendCommandWithRetries(CommandType.SetAccessRange, list.ToArray());
 						list.Clear();
