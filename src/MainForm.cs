@@ -164,16 +164,16 @@ namespace RE434Manager
         {
             get
             {
-                List<RemoteDeviceUser> usersToRemove = new List<RemoteDeviceUser>();
+                List<RemoteDeviceUser> selectedUsers = new List<RemoteDeviceUser>();
                 foreach (DataGridViewRow row in dataGridViewDevices.Rows)
                 {
                     if (row.Selected)
                     {
-                        usersToRemove.Add((RemoteDeviceUser)row.DataBoundItem);
+                        selectedUsers.Add((RemoteDeviceUser)row.DataBoundItem);
                     }
                 }
 
-                return usersToRemove;
+                return selectedUsers;
             }
         }
 
@@ -181,16 +181,16 @@ namespace RE434Manager
         {
             get
             {
-                List<RemoteDeviceEvent> eventsToRemove = new List<RemoteDeviceEvent>();
+                List<RemoteDeviceEvent> selectedEvents = new List<RemoteDeviceEvent>();
                 foreach (DataGridViewRow row in dataGridViewEvents.Rows)
                 {
                     if (row.Selected)
                     {
-                        eventsToRemove.Add((RemoteDeviceEvent)row.DataBoundItem);
+                        selectedEvents.Add((RemoteDeviceEvent)row.DataBoundItem);
                     }
                 }
 
-                return eventsToRemove;
+                return selectedEvents;
             }
         }
 
@@ -295,7 +295,6 @@ namespace RE434Manager
 
         private void radioButton_CheckedChanged(object sender, EventArgs e)
         {
-            bool newSendMode = (sender as RadioButton).Checked;
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)

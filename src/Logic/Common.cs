@@ -59,28 +59,28 @@ namespace RE434Manager.Logic
         /// </summary>
         public static uint ToUInt32(byte[] arr, int index)
         {
-            uint val2 = 0;
+            uint result = 0;
 
             for (int i = index; i < index + 4; i++)
             {
-                val2 <<= 8;
-                val2 += arr[i];
+                result <<= 8;
+                result += arr[i];
             }
-            return val2;
+            return result;
         }
         /// <summary>
         /// Big-endian read of three bytes, so the result is at most 0xFFFFFF.
         /// </summary>
         public static uint ToUInt24(byte[] arr, int index)
         {
-            uint val2 = 0;
+            uint result = 0;
 
             for (int i = index; i < index + 3; i++)
             {
-                val2 <<= 8;
-                val2 += arr[i];
+                result <<= 8;
+                result += arr[i];
             }
-            return val2;
+            return result;
         }        
 
         /// <summary>
@@ -202,11 +202,11 @@ namespace RE434Manager.Logic
         /// </summary>
         public static string GetHash(string password)
         {
-            SHA512 cpt = SHA512.Create();
+            SHA512 sha512 = SHA512.Create();
             List<byte> bytes = new List<byte>();
             bytes.AddRange(Encoding.Unicode.GetBytes(password));
             bytes.AddRange(Encoding.Unicode.GetBytes(HashSalt));
-            byte[] hash = cpt.ComputeHash(bytes.ToArray());
+            byte[] hash = sha512.ComputeHash(bytes.ToArray());
             return Convert.ToBase64String(hash);
         }
         public static string ApplicationRunPath

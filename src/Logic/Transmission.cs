@@ -91,11 +91,11 @@ namespace RE434Manager.Logic
                 if (this.ReceivedBytes.Length == 12)
                 {
                     // The index is big-endian. For example, bytes 0x01 and 0x02 give 0x0102, which
-                    // is 258. The value 0xFFFF signals that the frame had the wrong length.
+                    // is 258. CommandManager.ErrorIndex signals that the frame had the wrong length.
                     return (UInt16)((this.ReceivedBytes[4] << 8) + this.ReceivedBytes[5]);
                 }
 
-                return 0xFFFF;
+                return CommandManager.ErrorIndex;
             }
         }
 
