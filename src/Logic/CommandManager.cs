@@ -503,7 +503,7 @@ namespace RE434Manager.Logic
 			if (SendCommandWithRetries(CommandType.GetAccessDataChecksum))
 			{
 				// The 16 bytes after the 4-byte header are compared per group in
-				// GetDifferentAccessGrous, and only groups that differ are transferred.
+				// GetDifferentAccessGroups, and only groups that differ are transferred.
 				return receivedTransmission.ReceivedBytes.Skip(4).Take(16).ToArray();
 			}
 			return null;
@@ -535,7 +535,7 @@ namespace RE434Manager.Logic
 					deviceStatus.MasterDeviceIndex = masterDeviceIndex;
 					deviceStatus.RelayConfig.ConfigBytes = relayConfig.ConfigBytes;
 					IEnumerable<byte> accessDataChecksum = GetAccessDataChecksum();
-					foreach (int groupIndex in deviceStatus.GetDifferentAccessGrous(accessDataChecksum))
+					foreach (int groupIndex in deviceStatus.GetDifferentAccessGroups(accessDataChecksum))
 					{
 						AccessGroup accessGroup = GetAccessGroupData(groupIndex);
 						if (accessGroup == null)
@@ -597,7 +597,7 @@ namespace RE434Manager.Logic
 			if (memoryStatus != null)
 			{
 				IEnumerable<byte> accessDataChecksum = GetAccessDataChecksum();
-				foreach (int groupIndex in deviceStatus.GetDifferentAccessGrous(accessDataChecksum))
+				foreach (int groupIndex in deviceStatus.GetDifferentAccessGroups(accessDataChecksum))
 				{
 					SetAccessGroupData(groupIndex, deviceStatus.AccessGroups[groupIndex]);
 				}

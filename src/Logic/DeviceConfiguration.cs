@@ -166,7 +166,7 @@ namespace RE434Manager.Logic
         /// The returned numbers are the group indexes that differ from the local ones. The input
         /// must not list more groups than AccessGroups holds.
         /// </summary>
-        public IEnumerable<int> GetDifferentAccessGrous(IEnumerable<byte> accessDataChecksums)
+        public IEnumerable<int> GetDifferentAccessGroups(IEnumerable<byte> accessDataChecksums)
         {
             List<int> result = new List<int>();
 

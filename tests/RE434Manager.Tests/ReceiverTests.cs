@@ -81,7 +81,7 @@ namespace RE434Manager.Tests
             Assert.True(Manager.WritesDeviceStatus(conf));
 
             Assert.Equal(conf.DevicesChecksum, Manager.GetDevicesChecksum());
-            Assert.Empty(conf.GetDifferentAccessGrous(Manager.GetAccessDataChecksum()));
+            Assert.Empty(conf.GetDifferentAccessGroups(Manager.GetAccessDataChecksum()));
             Assert.Equal(2, Manager.GetMasterDeviceIndex());
             Assert.Equal(new uint[] { 30, 10, 20 }, Enumerable.Range(0, 3).Select(i => Manager.GetDeviceByIndex(i).Single().SerialNumber));
             Assert.Equal(conf.RelayConfig.ConfigBytes, Manager.GetRelayConfig().ConfigBytes);
