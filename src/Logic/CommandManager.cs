@@ -276,7 +276,7 @@ namespace RE434Manager.Logic
 		private bool SendCommandWithRetries(CommandType command, int retries = AllowedTries, params byte[] bytes)
 		{
 			Busy = true;
-			bool success = false;
+			bool success;
 			bool retry = false;
 			do
 			{
@@ -940,7 +940,7 @@ namespace RE434Manager.Logic
 			{
 				return null;
 			}
-			int rangeCount = 0;
+			int rangeCount;
 			if (SendCommandWithRetries(CommandType.GetAccessGroupAndRangeCount))
 			{
 				rangeCount = receivedTransmission.ReceivedBytes[5];
